@@ -22,12 +22,11 @@ public static class Host
         while ((line = Console.ReadLine()) != null) Do(line);
     }
 
-    /// <summary>Loads "Start" and runs its first frame.</summary>
+    /// <summary>Loads "Start".</summary>
     public static void Open()
     {
         Scenes.Register();
         SceneManager.LoadScene(0);
-        Engine.Frame(Step);
     }
 
     public static void Do(string line)

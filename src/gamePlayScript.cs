@@ -250,6 +250,7 @@ public class gamePlayScript : MonoBehaviour {
         currentLevel = currentLevel + 1;
         print("currentLevel++: " + currentLevel);
         PlayerPrefs.SetInt("CurrentLevel", currentLevel);
+        levelManager.levelNoforGamePlay = currentLevel - 1;
         if (currentLevel <= 10)
         {
             Application.LoadLevel("GamePlay");

@@ -40,6 +40,7 @@ public class levelSelectionScript : MonoBehaviour
         GameObject.Find("buttonClick").GetComponent<AudioSource>().Play();
         // Buttons pass a 0-based index, and CurrentLevel is stored 1-based.
         PlayerPrefs.SetInt("CurrentLevel", (level + 1));
+        levelManager.levelNoforGamePlay = level;
         Loading.SetActive(true);
         Invoke("adCall", 0.5f);
         Invoke("LoadingFalse",1f);

@@ -160,15 +160,21 @@ namespace UnityEngine
             foreach (var m in b.components.OfType<MonoBehaviour>().ToList()) Send(m, message, colliderA);
         }
 
-        /// <summary>One frame of step seconds: Start, the host's input, Update, due Invokes and Destroys, then a scene load.</summary>
-        public static void Frame(float step, Action input = null)
+        // Start once before a behaviour's first Update.
+        internal static void StartPending()
         {
-            Time.deltaTime = step * Time.timeScale;
             foreach (var b in Behaviours().Where(b => !b.started && b.isActiveAndEnabled))
             {
                 b.started = true;
                 Send(b, "Start");
             }
+        }
+
+        /// <summary>One frame of step seconds: Start, the host's input, Update, due Invokes and Destroys, then a scene load.</summary>
+        public static void Frame(float step, Action input = null)
+        {
+            Time.deltaTime = step * Time.timeScale;
+            StartPending();
             input?.Invoke();
             foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled && !b.destroyed))
                 Send(b, "Update");
@@ -335,7 +341,7 @@ namespace UnityEngine.SceneManagement
             LoadScene(pending);
         }
 
-        /// <summary>Destroys the old scene, builds the new one with its fields set, then wakes what is active.</summary>
+        /// <summary>Destroys the old scene, builds the new one with its fields set, then wakes and starts what is active.</summary>
         public static void LoadScene(int index)
         {
             pending = -1;
@@ -347,6 +353,7 @@ namespace UnityEngine.SceneManagement
             loaded = index;
             foreach (var g in objects.ToList())
                 if (g.activeInHierarchy) Engine.Awaken(g);
+            Engine.StartPending();
         }
     }
 }
