@@ -90,19 +90,18 @@ public static class Host
         var targets = type != null && typeof(Component).IsAssignableFrom(type)
             ? new[] { UnityEngine.Object.FindObjectOfType(type) }
             : SceneManager.objects.Where(g => g.name == targetName).Take(1).SelectMany(g => g.GetComponents<UnityEngine.Object>().Prepend(g)).ToArray();
-        int count = arg == null ? 0 : 1;
-        var target = targets.FirstOrDefault(t => t != null && Method(t, methodName, count) != null);
+        var types = arg == null ? Type.EmptyTypes : new[] { arg.GetType() };
+        var target = targets.FirstOrDefault(t => t != null && Method(t, methodName, types) != null);
         if (target == null)
         {
             Console.WriteLine("unknown target or method: " + words[1]);
             return;
         }
         if (button != null) EventSystem.current.currentSelectedGameObject = button;
-        Engine.Frame(Step, () => Engine.Call(target, Method(target, methodName, count), arg == null ? null : new[] { arg }));
+        Engine.Frame(Step, () => Engine.Call(target, Method(target, methodName, types), arg == null ? null : new[] { arg }));
     }
 
-    static MethodInfo Method(UnityEngine.Object target, string name, int parameters) =>
-        target.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters);
+    static MethodInfo Method(UnityEngine.Object target, string name, Type[] types) => target.GetType().GetMethod(name, types);
 
     // One line an active object: its Text, Image colour, Animator parameters, position and scale.
     static void Show(GameObject g, string indent)
