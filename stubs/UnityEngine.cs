@@ -170,23 +170,23 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame of step seconds: Start, the host's input, Update, due Invokes and Destroys, then a scene load.</summary>
+        /// <summary>One frame of step seconds: due Invokes and Destroys, the host's input, Update, Start of what became active, then a scene load.</summary>
         public static void Frame(float step, Action input = null)
         {
             Time.deltaTime = step * Time.timeScale;
-            StartPending();
-            input?.Invoke();
-            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled && !b.destroyed))
-                Send(b, "Update");
             for (int i = 0; i < later.Count; i++) later[i] = (later[i].target, later[i].time - Time.deltaTime, later[i].method);
-            var due = later.Where(e => e.time <= 0).ToList();
-            later.RemoveAll(e => e.time <= 0);
+            var due = later.Where(e => e.time < 1e-4f).ToList();
+            later.RemoveAll(e => e.time < 1e-4f);
             foreach (var (target, _, method) in due)
             {
                 if (!target) continue;
                 if (method != null) Send((Component)target, method);
                 else Kill(target);
             }
+            input?.Invoke();
+            foreach (var b in Behaviours().Where(b => b.started && b.isActiveAndEnabled && !b.destroyed))
+                Send(b, "Update");
+            StartPending();
             keysDown.Clear();
             SceneManager.LoadPending();
         }
