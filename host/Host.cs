@@ -87,9 +87,8 @@ public static class Host
         if (words.Length > next + 1 || (words.Length == next + 1 && !Named(words[next], out button))) return;
 
         var type = typeof(levelManager).Assembly.GetType(targetName);
-        var targets = type != null && typeof(Component).IsAssignableFrom(type)
-            ? new[] { UnityEngine.Object.FindObjectOfType(type) }
-            : SceneManager.objects.Where(g => g.name == targetName).Take(1).SelectMany(g => g.GetComponents<UnityEngine.Object>().Prepend(g)).ToArray();
+        var targets = SceneManager.objects.Where(g => g.name == targetName).Take(1).SelectMany(g => g.GetComponents<UnityEngine.Object>().Prepend(g));
+        if (type != null && typeof(Component).IsAssignableFrom(type)) targets = targets.Prepend(UnityEngine.Object.FindObjectOfType(type));
         var types = arg == null ? Type.EmptyTypes : new[] { arg.GetType() };
         var target = targets.FirstOrDefault(t => t != null && Method(t, methodName, types) != null);
         if (target == null)

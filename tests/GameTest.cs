@@ -31,7 +31,7 @@ public abstract class GameTest
     }
 
     protected static void Play(int level) =>
-        Do("click LevelSelectionScene.SetActive true", $"click levelSelectionScript.LevelButtonClicked {level - 1}", "wait 0.5");
+        Do("click LevelSelectionScene.SetActive true", $"click levelSelectionScript.LevelButtonClicked {level - 1}", "wait 0.55");
 
     protected static GameObject Obj(string name) => SceneManager.objects.FirstOrDefault(g => g.name == name);
     protected static bool Shown(string name) => Obj(name)?.activeInHierarchy == true;
