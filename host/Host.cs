@@ -77,12 +77,9 @@ public static class Host
         int dot = words[1].LastIndexOf('.');
         string targetName = dot > 0 ? words[1].Substring(0, dot) : "", methodName = words[1].Substring(dot + 1);
         object arg = null;
-        int next = 2;
-        if (words.Length > 2 && (int.TryParse(words[2], out int number) || bool.TryParse(words[2], out bool flag)))
-        {
-            arg = int.TryParse(words[2], out number) ? number : bool.Parse(words[2]);
-            next = 3;
-        }
+        if (words.Length > 2 && int.TryParse(words[2], out int number)) arg = number;
+        else if (words.Length > 2 && bool.TryParse(words[2], out bool flag)) arg = flag;
+        int next = arg == null ? 2 : 3;
         GameObject button = null;
         if (words.Length > next + 1 || (words.Length == next + 1 && !Named(words[next], out button))) return;
 

@@ -6,8 +6,6 @@ public class DressShopTests : GameTest
 {
     public DressShopTests() => Play(1);
 
-    static bool ControlsHidden => Obj("Controls").transform.localScale.x == 0;
-
     [Fact]
     public void TheShopAppliesAnOwnedOutfitAndRefusesALockedOne()
     {

@@ -38,6 +38,7 @@ public abstract class GameTest
     protected static string TextOf(string name) => Obj(name).GetComponent<Text>().text;
     protected static object Param(string name, string parameter) => Obj(name).GetComponent<Animator>().parameters.GetValueOrDefault(parameter);
     protected static Vector3 Position(string name) => Obj(name).transform.position;
+    protected static bool ControlsHidden => Obj("Controls").transform.localScale.x == 0;
 
     /// <summary>How many lines of the output are exactly this one.</summary>
     protected int Printed(string line) => Regex.Matches(output.ToString(), "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count;

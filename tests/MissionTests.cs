@@ -6,7 +6,6 @@ public class MissionTests : GameTest
     public MissionTests() => Play(1);
 
     static void Restart() => Do("click gamePlayScript.RestartButtonClicked");
-    static bool ControlsHidden => Obj("Controls").transform.localScale.x == 0;
 
     [Fact]
     public void BookStoreAndFinalPointsCompleteTheLevel()
