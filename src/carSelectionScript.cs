@@ -132,8 +132,8 @@ public class carSelectionScript : MonoBehaviour
         print("Second " + a + " third " + b + " forth " + c);
 
         // Indexes 1 to 3 map to the second, third and fourth cars' ad-unlock flags; only the
-        // button for the shown, not yet ad-unlocked car is active. Indexes above 3 leave the
-        // buttons as they were.
+        // button for the shown, not yet unlocked car is active, as CarStatus hides it for an owned
+        // car. Indexes above 3 leave the buttons as they were.
         if (index == 0)
         {
             //Not show button and text
@@ -284,6 +284,7 @@ public class carSelectionScript : MonoBehaviour
                 Locked.SetActive(true);
                 BuyButton.SetActive(true);
                 //and show Price text
+                CarPriceText.enabled = true;
                 CarPriceText.text = "$ " + CarPrices[carNumber];
             }
             //If status 1 car is UNLOCKED car
@@ -291,6 +292,10 @@ public class carSelectionScript : MonoBehaviour
             {
                 Locked.SetActive(false);
                 BuyButton.SetActive(false);
+                //An owned car, bought or unlocked by ads, needs no video button
+                secondCarVideoButton.SetActive(false);
+                thirdCarVideoButton.SetActive(false);
+                fourthCarVideoButton.SetActive(false);
                 CarPriceText.text = string.Empty;
             }
         }

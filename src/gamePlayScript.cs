@@ -69,7 +69,7 @@ public class gamePlayScript : MonoBehaviour {
         // Time.deltaTime is zero while timeScale is 0, so the countdown stops during pause and
         // after the game-over dialogs.
         currentTime -= Time.deltaTime;
-        TimeText.text = ToMinuteSeconds(currentTime);
+        TimeText.text = ToMinuteSeconds(currentTime > 0 ? currentTime : 0);
 
         // isGameFail keeps the fail sequence to one run; without it FailedImage would be called
         // again every frame once time runs out.
@@ -149,6 +149,12 @@ public class gamePlayScript : MonoBehaviour {
     /// </summary>
     public void FailedImage()
     {
+        //Only the first fail or complete of a level runs its sequence
+        if (isGameFail || isGameComplete)
+        {
+            return;
+        }
+        isGameFail = true;
         isGameOver = true;
         HideGameButtons();
         miniMap.SetActive(false);
@@ -183,6 +189,10 @@ public class gamePlayScript : MonoBehaviour {
 
     public void CompleteImage()
     {
+        if (isGameFail || isGameComplete)
+        {
+            return;
+        }
         isGameComplete = true;
         HideGameButtons();
         miniMap.SetActive(false);
@@ -265,8 +275,8 @@ public class gamePlayScript : MonoBehaviour {
 
     string ToMinuteSeconds(float time)
     {
-        // The cast truncates toward zero, so a negative remaining time shows as "0 : 00" and then
-        // as negative seconds. For example, 125.7 s shows as "2 : 05".
+        // The cast truncates toward zero; Update passes no negative time, so the countdown stops
+        // at "0 : 00". For example, 125.7 s shows as "2 : 05".
         int minutes = (int)time / 60;
         int seconds = (((int)time) % 60);
 

@@ -233,7 +233,8 @@ public class generalScript : MonoBehaviour {
             }
         }
 
-        // A fail area is not deactivated, so entering it again calls FailedImage again.
+        // A fail area is not deactivated, so entering it again calls FailedImage again, which then
+        // does nothing.
         if (this.gameObject.CompareTag("Fail"))  //fail area
         {
             if (col.gameObject.CompareTag("Player"))
@@ -326,10 +327,9 @@ public class generalScript : MonoBehaviour {
 
     void warningfalse()
     {
-        // The show and hide flags are set here the same way as when the warning is shown; the
-        // object is then simply turned off.
-        warningImage.GetComponent<Animator>().SetBool("warningShow", true);
-        warningImage.GetComponent<Animator>().SetBool("warningHide", false);
+        // The hide flags are the reverse of the show ones; the object is then turned off.
+        warningImage.GetComponent<Animator>().SetBool("warningShow", false);
+        warningImage.GetComponent<Animator>().SetBool("warningHide", true);
         warningImage.SetActive(false);
     }
 

@@ -180,9 +180,11 @@ public class levelhandlerScript : MonoBehaviour {
                 break;
             case ShowResult.Skipped:
                 print("Player Skip the ad");
+                isVideoShowing = false;
                 break;
             case ShowResult.Failed:
                 print("Failed to launch ad");
+                isVideoShowing = false;
                 break;
         }
     }
@@ -190,8 +192,8 @@ public class levelhandlerScript : MonoBehaviour {
     public void LockedImageRemoveAfterReward()
     {
         BuyDressDialog.gameObject.SetActive(false);
-        // The flag is cleared only after a finished Unity Ads video. Skipped or failed results
-        // leave it set, which blocks later requests.
+        // The flag is cleared here after a reward, and in HandleShowResult after a skipped or
+        // failed Unity Ads video, so a later request can show another.
         isVideoShowing = false;
         lockedImagetoRemove.gameObject.SetActive(false);
         // The reward key is the parent's name, so it must match the names checked in Awake.

@@ -104,6 +104,11 @@ public class GamePlayTests : GameTest
         Assert.True(Shown("CompleteImage"));
         Do("click gamePlayScript.RestartButtonClicked", "enter Player FailZone");
         Assert.True(Shown("FailImage"));
+        Do("exit Player FailZone", "enter Player FailZone", "enter Player CompleteZone");
+        Assert.False(Shown("CompleteImage"));
+        Do("wait 2");
+        Assert.True(Shown("GameFailDialouge"));
+        Assert.Equal(2, Printed("Interstitial shown"));
     }
 
     [Fact]

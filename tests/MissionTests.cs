@@ -21,8 +21,8 @@ public class MissionTests : GameTest
         Assert.True(Shown("CompleteImage") && !Shown("inStore"));
 
         Restart();
-        Do("enter Player finalPoint", "wait 1");
-        Assert.True(Shown("CompleteImage") && !Shown("finalPoint"));
+        Do("enter Player finalPoint");
+        Assert.True(Shown("CompleteImage") && !Shown("finalPoint") && ControlsHidden);
     }
 
     [Fact]

@@ -45,6 +45,9 @@ public class RuleTests : GameTest
         Do("click levelhandlerScript.ShowRewardedVideo");
         Assert.True(Obj("orangeLock").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("orange"));
+        Advertisement.result = ShowResult.Finished;
+        Do("click levelhandlerScript.ShowRewardedVideo");
+        Assert.Equal(1, PlayerPrefs.GetInt("orange"));
     }
 
     [Theory]

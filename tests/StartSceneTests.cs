@@ -60,7 +60,9 @@ public class StartSceneTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("Car1Status"));
         Assert.Equal("500", TextOf("CashText"));
 
-        Do("click carSelectionScript.RightButtonClicked", "click carSelectionScript.BuyButtonClicked");
+        Do("click carSelectionScript.RightButtonClicked");
+        Assert.True(Obj("CarPriceText").GetComponent<UnityEngine.UI.Text>().enabled);
+        Do("click carSelectionScript.BuyButtonClicked");
         Assert.True(Shown("NotEnoughCashDialouge") && !Shown("BuyDialougebox"));
         Do("click carSelectionScript.OkNotEnoughCash");
         Assert.False(Shown("NotEnoughCashDialouge"));
