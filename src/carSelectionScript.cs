@@ -124,12 +124,12 @@ public class carSelectionScript : MonoBehaviour
 
         print("indexLeft: " + index);
         //get secondCar,thirdCar and fourthCar status
-        int a = PlayerPrefs.GetInt("secondCar");
-        int b = PlayerPrefs.GetInt("thirdCar");
-        int c = PlayerPrefs.GetInt("fourthCar");
+        int secondCarStatus = PlayerPrefs.GetInt("secondCar");
+        int thirdCarStatus = PlayerPrefs.GetInt("thirdCar");
+        int fourthCarStatus = PlayerPrefs.GetInt("fourthCar");
 
 
-        print("Second " + a + " third " + b + " forth " + c);
+        print("Second " + secondCarStatus + " third " + thirdCarStatus + " forth " + fourthCarStatus);
 
         // Indexes 1 to 3 map to the second, third and fourth cars' ad-unlock flags; only the
         // button for the shown, not yet unlocked car is active, as CarStatus hides it for an owned
@@ -142,7 +142,7 @@ public class carSelectionScript : MonoBehaviour
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (a == 1 && index == 1)
+        if (secondCarStatus == 1 && index == 1)
         {
 
             //Not show button and text
@@ -150,7 +150,7 @@ public class carSelectionScript : MonoBehaviour
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (a == 0 && index == 1)
+        else if (secondCarStatus == 0 && index == 1)
         {
             //Show button and text for second car
             secondCarVideoButton.SetActive(true);
@@ -159,13 +159,13 @@ public class carSelectionScript : MonoBehaviour
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (b == 1 && index == 2)
+        if (thirdCarStatus == 1 && index == 2)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (b == 0 && index == 2)
+        else if (thirdCarStatus == 0 && index == 2)
         {
             //Not show button and text for second and fourth car
             secondCarVideoButton.SetActive(false);
@@ -174,13 +174,13 @@ public class carSelectionScript : MonoBehaviour
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (c == 1 && index == 3)
+        if (fourthCarStatus == 1 && index == 3)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (c == 0 && index == 3)
+        else if (fourthCarStatus == 0 && index == 3)
         {
             //Not show button and text for second and third car
             secondCarVideoButton.SetActive(false);
@@ -211,12 +211,12 @@ public class carSelectionScript : MonoBehaviour
         }
         print("indexRight: " + index);
 
-        int a = PlayerPrefs.GetInt("secondCar");
-        int b = PlayerPrefs.GetInt("thirdCar");
-        int c = PlayerPrefs.GetInt("fourthCar");
+        int secondCarStatus = PlayerPrefs.GetInt("secondCar");
+        int thirdCarStatus = PlayerPrefs.GetInt("thirdCar");
+        int fourthCarStatus = PlayerPrefs.GetInt("fourthCar");
 
 
-        print("Second " + a + " third " + b + " forth " + c);
+        print("Second " + secondCarStatus + " third " + thirdCarStatus + " forth " + fourthCarStatus);
 
         // Same button rules as LeftButtonClicked; keep the two in step when changing either.
         if (index == 0)
@@ -226,40 +226,40 @@ public class carSelectionScript : MonoBehaviour
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (a == 1 && index == 1)
+        if (secondCarStatus == 1 && index == 1)
         {
 
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (a == 0 && index == 1)
+        else if (secondCarStatus == 0 && index == 1)
         {
             secondCarVideoButton.SetActive(true);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (b == 1 && index == 2)
+        if (thirdCarStatus == 1 && index == 2)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (b == 0 && index == 2)
+        else if (thirdCarStatus == 0 && index == 2)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(true);
             fourthCarVideoButton.SetActive(false);
         }
 
-        if (c == 1 && index == 3)
+        if (fourthCarStatus == 1 && index == 3)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
             fourthCarVideoButton.SetActive(false);
         }
-        else if (c == 0 && index == 3)
+        else if (fourthCarStatus == 0 && index == 3)
         {
             secondCarVideoButton.SetActive(false);
             thirdCarVideoButton.SetActive(false);
