@@ -49,12 +49,6 @@ public class carSelectionScript : MonoBehaviour
 
     private void Start()
     {
-        // These reads are not used in Start, so the video buttons keep their scene state until the
-        // player first browses left or right.
-        int a = PlayerPrefs.GetInt("secondCar");
-        int b = PlayerPrefs.GetInt("thirdCar");
-        int c = PlayerPrefs.GetInt("fourthCar");
-
         //Time is normal
         Time.timeScale = 1;
         //Buy button set false
